@@ -31,8 +31,8 @@ namespace BriviTo.HUDdleUPfix
                 On.RoR2.UI.ItemIcon.SetItemIndex_SetItemIndexArgs += SetItemIndex;
             }
 
-            MethodInfo cep = Find("HUDdleUP.Behaviours.EquipmentCooldownPanel", "Update");
-            if (cep != null) _ = new ILHook(cep, CooldownTracksShownEquipment);
+            MethodInfo update = Find("HUDdleUP.Behaviours.EquipmentCooldownPanel", "Update");
+            if (update != null) _ = new ILHook(update, CooldownTracksShownEquipment);
         }
 
         private static MethodInfo Find(string type, string method)
